@@ -32,8 +32,7 @@ namespace LiboneEditorExample
             top.ToolTipText = info.Info;
             foreach (string command in plugin.GetCommands())
             {
-                string name = command;
-                top.DropDownItems.Add(name, null, delegate { plugin.ExecuteCommand(name); });
+                top.DropDownItems.Add(command, null, delegate { plugin.ExecuteCommand(command); });
             }
             MenuStrip menu = new MenuStrip();
             menu.Items.Add(top);
