@@ -52,6 +52,11 @@ namespace Bradalia.Libone.Plugin.CommonTools
         private LOPlugInService PluginService = null;
 
         /// <summary>
+        /// The quick toolbar, kept so that it is shown only once
+        /// </summary>
+        private ToolStrip ToolBar = null;
+
+        /// <summary>
         /// 设置编辑器插件服务对象
         /// 在插件管理器加载插件时调用，调用过程对插件开发者隐藏
         /// </summary>
@@ -182,6 +187,7 @@ namespace Bradalia.Libone.Plugin.CommonTools
             {
                 PluginService.SetSelectedText(dialog.DateValue);
             }
+            dialog.Dispose();
         }
 
         /// <summary>
@@ -190,7 +196,7 @@ namespace Bradalia.Libone.Plugin.CommonTools
         private void _ConvertToTraditionalChinese()
         {
             string toConvert = PluginService.GetSelectedText();
-            this._checkEmpty(toConvert, true);
+            if (!this._checkEmpty(toConvert, true)) { return; }
             toConvert = Microsoft.VisualBasic.Strings.StrConv(toConvert, Microsoft.VisualBasic.VbStrConv.TraditionalChinese, 0);
             PluginService.SetSelectedText(toConvert);
         }
@@ -201,7 +207,7 @@ namespace Bradalia.Libone.Plugin.CommonTools
         private void _ConvertToSimplifiedChinese()
         {
             string toConvert = PluginService.GetSelectedText();
-            this._checkEmpty(toConvert, true);
+            if (!this._checkEmpty(toConvert, true)) { return; }
             toConvert = Microsoft.VisualBasic.Strings.StrConv(toConvert, Microsoft.VisualBasic.VbStrConv.SimplifiedChinese, 0);
             PluginService.SetSelectedText(toConvert);
         }
@@ -212,7 +218,7 @@ namespace Bradalia.Libone.Plugin.CommonTools
         private void _UpperCase()
         {
             string toConvert = PluginService.GetSelectedText();
-            this._checkEmpty(toConvert, true);
+            if (!this._checkEmpty(toConvert, true)) { return; }
             // ToUpper and ToLower follow the current culture, so results for some letters depend
             // on the user's locale.
             toConvert = toConvert.ToUpper();
@@ -225,7 +231,7 @@ namespace Bradalia.Libone.Plugin.CommonTools
         private void _LowerCase()
         {
             string toConvert = PluginService.GetSelectedText();
-            this._checkEmpty(toConvert, true);
+            if (!this._checkEmpty(toConvert, true)) { return; }
             toConvert = toConvert.ToLower();
             PluginService.SetSelectedText(toConvert);
         }
@@ -235,9 +241,11 @@ namespace Bradalia.Libone.Plugin.CommonTools
         /// </summary>
         private void _ShowAsToolBar()
         {
-            // Every call builds and adds a new toolbar, so choosing the command again, including
-            // from its own button, adds another strip.
+            // While the toolbar is shown, choosing the command again, including from its own
+            // button, does nothing; once closed it is built anew.
+            if (this.ToolBar != null && !this.ToolBar.IsDisposed) { return; }
             ToolStrip toolStrip = new ToolStrip();
+            this.ToolBar = toolStrip;
             string[] commands = this.GetCommands();
             // The close button keeps its strip in Tag so _exitClick can dispose the whole toolbar
             // from the button alone.
