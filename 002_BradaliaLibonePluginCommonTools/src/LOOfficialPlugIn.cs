@@ -38,7 +38,7 @@ namespace Bradalia.Libone.Plugin.CommonTools
         /// key.
         /// </summary>
         private const string Command_CountWords = "字数统计(&W)";
-        private const string Command_InsertDataTime = "插入日期和时间(&D)...";
+        private const string Command_InsertDateTime = "插入日期和时间(&D)...";
         private const string Command_ConvertToTraditionalChinese = "转换为繁体(&T)";
         private const string Command_ConvertToSimplifiedChinese = "转换为简体(&S)";
         private const string Command_UpperCase = "转换为大写(&U)";
@@ -83,7 +83,7 @@ namespace Bradalia.Libone.Plugin.CommonTools
             // The order here must match the words array in _ShowAsToolBar, which gives each button
             // its caption by position; a command added here without a word there throws
             // IndexOutOfRangeException when the toolbar is built.
-            string[] commands = { Command_CountWords, Command_InsertDataTime, 
+            string[] commands = { Command_CountWords, Command_InsertDateTime, 
                 Command_ConvertToTraditionalChinese, Command_ConvertToSimplifiedChinese, 
                 Command_UpperCase, Command_LowerCase, Command_ShowAsToolBar, Command_Help };
             return commands;
@@ -101,7 +101,7 @@ namespace Bradalia.Libone.Plugin.CommonTools
                 case Command_CountWords:
                     this._CountWords();
                     break;
-                case Command_InsertDataTime:
+                case Command_InsertDateTime:
                     this._insertDateTime();
                     break;
                 case Command_ConvertToTraditionalChinese:
