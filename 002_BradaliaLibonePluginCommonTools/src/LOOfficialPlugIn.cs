@@ -146,7 +146,7 @@ namespace Bradalia.Libone.Plugin.CommonTools
             int SBC = 0, DBC = 0;
             foreach (char c in text)
             {
-                if (c.ToString()[0] > 255) { SBC++; } else { DBC++; }
+                if (c > 255) { SBC++; } else { DBC++; }
             }
 
             // The Chinese-character count covers only the range 一 to 龥. The no-space total removes
